@@ -1,0 +1,8 @@
+public enum Button
+{
+  A,
+  B,
+  X,
+  Y,
+  COUNT
+}
