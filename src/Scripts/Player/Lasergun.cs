@@ -33,6 +33,11 @@ public class Lasergun : Weapon
 	
 	private void Update()
 	{
+		if(mIsReloading && mReloadStartTime + mReloadDuration <= Time.time)
+		{
+			DoReload();
+			mIsReloading = false;
+		}
 		if (!mEnabled)
 			return;
 		int mask = ~((1 << LayerMask.NameToLayer("COLLECTIBLES")) | (1 << LayerMask.NameToLayer("BULLETS")) | (1 << LayerMask.NameToLayer("DESK")));

@@ -68,6 +68,8 @@ public class PlayerWeaponManager
 				
 				if (Input.GetButton("p"+mAttachedPlayer.GetID()+"BR"))
 					mCurrentWeapon.Fire(mAttachedPlayer);
+				else
+					mCurrentWeapon.notFire();
 				
 				if(Input.GetButtonDown("p"+mAttachedPlayer.GetID()+"B"))
 				{

@@ -19,13 +19,15 @@ public class DeskManager : MonoBehaviour {
 		for (int i = 0; i < PlayerManager.INSTANCE.GetAliveCount() - 1; i++) {
 			GameObject desk = GameObject.Instantiate (m_DeskPrefab);
 			m_DesksList.Add (desk);
-			DeskSpawn spawn = m_SpawnsPoints [Random.RandomRange (0, m_SpawnsPoints.Count - 1)];
+			DeskSpawn spawn = m_SpawnsPoints [Random.RandomRange (0, m_SpawnsPoints.Count)];
 
 			while (spawn.m_Used) {
-				spawn = m_SpawnsPoints [Random.RandomRange (0, m_SpawnsPoints.Count - 1)];
+				spawn = m_SpawnsPoints [Random.RandomRange (0, m_SpawnsPoints.Count)];
 			}
 
 			desk.transform.position = spawn.transform.position;
+			spawn.m_Used = true;
+			m_SpawnsUsed.Add (spawn.transform);
 		}
 	}
 
@@ -37,5 +39,12 @@ public class DeskManager : MonoBehaviour {
 		}
 
 		m_DesksList.Clear ();
+
+		foreach(Transform spawn in m_SpawnsUsed)
+		{
+			spawn.GetComponent<DeskSpawn>().m_Used = false;
+		}
+
+		m_SpawnsUsed.Clear ();
 	}
 }

@@ -305,6 +305,7 @@ public class Boss : MonoBehaviour
                 if (!_Curp.GetDeskConfirmed())
                 {
                     _FireAll = true;
+                    m_Victim = _Curp;
                     _Curp.m_PlayerLife.DieFromBoss();
                 }
             }
