@@ -205,9 +205,10 @@ public static class Game
     {
         laser = Sprite("Laser", weapon.transform).transform;
         GameObject zone = Make("DamageZone", laser);
-        zone.AddComponent<Collider2D>().offset = new Vector2(0, 0.5f);
-        zone.GetComponent<Collider2D>().size = new Vector2(10, 1);
-        return zone.AddComponent<LaserDamage>();
+        Box(zone, 30, 1).offset = new Vector2(0, 0.5f);
+        LaserDamage damage = zone.AddComponent<LaserDamage>();
+        damage.enabled = false;
+        return damage;
     }
 
     static Collectible Pickup(Weapon weapon)
