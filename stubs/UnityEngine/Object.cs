@@ -78,7 +78,7 @@ namespace UnityEngine
         public bool activeSelf { get { return m_ActiveSelf; } }
         public bool active { get { return activeInHierarchy; } }
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get { return m_ActiveSelf && (transform.m_Parent == null || transform.m_Parent.gameObject.activeInHierarchy); }
         }
@@ -130,7 +130,7 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component component in m_Components)
             {

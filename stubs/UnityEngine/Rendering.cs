@@ -21,7 +21,6 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public Color color = new Color(1, 1, 1, 1);
-        public Sprite sprite;
     }
 
     public class Sprite : Object
@@ -45,12 +44,10 @@ namespace UnityEngine
     public class RenderTexture : Object
     {
         public readonly int width;
-        public readonly int height;
 
         public RenderTexture(int width, int height, int depth)
         {
             this.width = width;
-            this.height = height;
         }
     }
 
