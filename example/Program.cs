@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 public static class Game
 {
     static Transform m_Prefabs;
-    static GameObject m_Player, m_Camera, m_Desk, m_Dust, m_Effect, m_Sound;
+    static GameObject m_Player, m_Camera, m_Desk, m_Effect, m_Sound;
     static Collectible[] m_Pickups;
 
     public static void Main()
@@ -104,7 +104,7 @@ public static class Game
         return go;
     }
 
-    static T Add<T>(GameObject go, int layer = 0) where T : Component
+    static T Add<T>(GameObject go, int layer) where T : Component
     {
         go.layer = layer;
         return go.AddComponent<T>();
@@ -124,11 +124,9 @@ public static class Game
         return go;
     }
 
-    static Text Label(string name, Transform parent, string text = "")
+    static Text Label(string name, Transform parent)
     {
-        Text label = Make(name, parent).AddComponent<Text>();
-        label.text = text;
-        return label;
+        return Make(name, parent).AddComponent<Text>();
     }
 
     static void BuildPrefabs()
@@ -136,7 +134,6 @@ public static class Game
         m_Prefabs = Make("Prefabs", null).transform;
         m_Prefabs.gameObject.SetActive(false);
         Object.DontDestroyOnLoad(m_Prefabs.gameObject);
-        m_Dust = Effect("Dust");
         m_Effect = Effect("Effect");
         m_Sound = Make("Sound", m_Prefabs);
         m_Sound.AddComponent<AudioSource>();
@@ -283,7 +280,7 @@ public static class Game
         CamShakeIntro intro = Make("Intro", null).AddComponent<CamShakeIntro>();
         intro.m_Shake = camera.AddComponent<CamShake>();
         intro.m_ItemTrigger = Sprite("Logo", null).transform;
-        intro.m_Dust = m_Dust;
+        intro.m_Dust = m_Effect;
         intro.gameObject.AddComponent<LoadSceneOnKeyPress>();
     }
 
