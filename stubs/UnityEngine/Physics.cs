@@ -62,8 +62,10 @@ namespace UnityEngine
             float nearest = float.MaxValue;
             foreach (Collider2D collider in Engine.Live<Collider2D>())
             {
+                if (!collider.enabled || (layerMask & 1 << collider.gameObject.layer) == 0)
+                    continue;
                 float entry = collider.Entry(origin, direction.normalized);
-                if (collider.enabled && (layerMask & 1 << collider.gameObject.layer) != 0 && entry >= 0 && entry <= distance)
+                if (entry >= 0 && entry <= distance)
                     nearest = Math.Min(nearest, entry);
             }
             hit.distance = nearest == float.MaxValue ? 0 : nearest;
