@@ -150,7 +150,7 @@ public static class Game
 
         Weapon gun = Gun<Weapon>("Gun", bullet, 6, 30, 0.2f, 1);
         Shotgun shotgun = Gun<Shotgun>("Shotgun", bullet, 2, 6, 0.6f, 1.5f);
-        shotgun.mBulletStartPoints = new Transform[] { Muzzle(shotgun, -15), shotgun.mBulletExit, Muzzle(shotgun, 15) };
+        shotgun.mBulletStartPoints = new Transform[] { Muzzle(shotgun, -15, 0.12f), shotgun.mBulletExit, Muzzle(shotgun, 15, -0.12f) };
         Lasergun lasergun = Gun<Lasergun>("Lasergun", bullet, 20, 40, 0.1f, 1.5f);
         lasergun.mDamageZone = Beam(lasergun, out lasergun.mLaserTransform);
         lasergun.mScaleLerpSpeed = 0.2f;
@@ -178,7 +178,8 @@ public static class Game
     static T Gun<T>(string name, Bullet bullet, int loader, int stock, float fireRate, float reload) where T : Weapon
     {
         T weapon = Make(name, m_Prefabs).AddComponent<T>();
-        Sprite("Sprite", weapon.transform).AddComponent<MirrorSprite>();
+        // Drawn along its own x axis, laid along the aim: its right is the weapon's up.
+        Sprite("Sprite", weapon.transform).AddComponent<MirrorSprite>().transform.up = new Vector3(-1, 0, 0);
         weapon.mBullet = bullet;
         weapon.mLoaderSize = loader;
         weapon.mStockInitialSize = stock;
@@ -190,9 +191,9 @@ public static class Game
     }
 
     // Bullets leave along the muzzle's -right: turned so that they fly along the weapon's up, where the player aims.
-    static Transform Muzzle(Weapon weapon, float degrees)
+    static Transform Muzzle(Weapon weapon, float degrees, float x = 0)
     {
-        Transform muzzle = Make("Muzzle", weapon.transform, 0, 0.15f).transform;
+        Transform muzzle = Make("Muzzle", weapon.transform, x, 0.15f).transform;
         float angle = (degrees - 90) * (float)Math.PI / 180;
         muzzle.up = new Vector3(-(float)Math.Sin(angle), (float)Math.Cos(angle), 0);
         return muzzle;

@@ -73,17 +73,19 @@ public class OfficeTests
         Player player = Play.P(1);
         PlayerDisplayManager display = player.GetComponent<PlayerDisplayManager>();
         Vector3 start = player.transform.position;
-        Play.Do("axis p1H 1", "axis p1HR -1", "axis p1VR -1", "wait 0.5");
+        Play.Do("axis p1H 1", "axis p1HR -1", "axis p1VR 1", "wait 0.5");
         Assert.True(player.transform.position.x > start.x + 1.5f);
-        Near(new Vector3(-0.707f, -0.707f, 0), player.mModel.up);
+        Near(new Vector3(-0.707f, 0.707f, 0), player.mModel.up);
         Assert.True(display.m_SpriteRuning.activeSelf && !display.m_SpriteIdle.activeSelf);
         Assert.Equal(1, display.m_SpriteRuning.transform.localScale.x);
         Transform gun = player.mWeaponMan.mCurrentWeapon.transform;
-        Assert.Equal(-1, System.Array.Find(Object.FindObjectsOfType<MirrorSprite>(), m => m.transform.parent == gun).transform.localScale.y);
+        Transform mirror = System.Array.Find(Object.FindObjectsOfType<MirrorSprite>(), m => m.transform.parent == gun).transform;
+        Assert.Equal(-1, mirror.localScale.y);
 
-        Play.Do("axis p1H 0", "axis p1HR 1", "wait 0.5");
+        Play.Do("axis p1H 0", "axis p1HR 1", "axis p1VR -1", "wait 0.5");
         Assert.True(display.m_SpriteIdle.activeSelf && !display.m_SpriteRuning.activeSelf);
         Assert.Equal(-1, display.m_SpriteIdle.transform.localScale.x);
+        Assert.Equal(1, mirror.localScale.y);
     }
 
     [Fact]
@@ -137,10 +139,11 @@ public class OfficeTests
         Assert.Same(player.m_WeaponAttachement, shotgun.transform.parent);
         Assert.DoesNotContain(Object.FindObjectsOfType<WeaponCollectible>(), c => c.transform.position.x == player.transform.position.x);
         Aim(1, 0, 1);
-        Play.Do("press p1BR", "wait 0.02");
+        Play.Do("press p1BR", "wait 0.1");
         BaseBullet[] bullets = Object.FindObjectsOfType<BaseBullet>();
         Assert.Equal(3, bullets.Length);
         Assert.True(bullets[0].transform.up.x > 0.1f && bullets[2].transform.up.x < -0.1f);
+        Assert.True(bullets[0].transform.position.x - bullets[2].transform.position.x > 0.3f);
         Assert.Equal(1, shotgun.mLoaderBulletNumber);
         Assert.True(player.mVelocityOverrider.isActive());
     }
