@@ -181,9 +181,13 @@ public class OfficeTests
     public void TheMegaphoneCallsTheBossInAtOnce()
     {
         Play.Office(2);
-        PickUp<Megaphone>(Play.P(1));
-        Play.Do("press p1BR", "wait 0.02");
+        Megaphone megaphone = PickUp<Megaphone>(Play.P(1));
+        megaphone.mLoaderBulletNumber = 2;
+        megaphone.mFireRate = 1;
+        Play.Do("hold p1BR", "wait 0.02");
         Assert.Equal(Boss.State.ENTERING, Boss.INSTANCE.GetState());
+        Play.Do("wait 0.1");
+        Assert.Equal(1, megaphone.mLoaderBulletNumber);
     }
 
     [Fact]
@@ -208,6 +212,8 @@ public class OfficeTests
         Assert.True(victim.m_PlayerLife.mIsAlive && victim.m_PlayerLife.mIsInvincible);
         Assert.Contains(victim.transform.position, Spawns());
         Assert.True(victim.m_PlayerLife.mBlinkers[0].enabled);
+        Play.Do("press p2BR", "wait 0.04");
+        Assert.Equal(6, victim.mWeaponMan.mCurrentWeapon.mLoaderBulletNumber);
         victim.m_PlayerLife.DoDamage(1);
         Assert.Equal(1, victim.m_PlayerLife.m_Lifes);
         Play.Do("wait 2");

@@ -13,6 +13,7 @@ public class Megaphone : Weapon
 		}
         if(mLastFireTime + mFireRate <= Time.time && mLoaderBulletNumber>0)
         {
+			mLastFireTime = Time.time;
 			mLoaderBulletNumber--;
 			Boss.INSTANCE.GoToEnter(true);
         }

@@ -149,7 +149,7 @@ public class Player : MonoBehaviour {
         if (mDash.mIsDashing)
 			return;
 
-        if(!GetComponent<PlayerLife>().m_IsSpawning || m_PlayerLife.mIsAlive || !mDash.mIsDashing)
+        if(!GetComponent<PlayerLife>().m_IsSpawning && m_PlayerLife.mIsAlive && !mDash.mIsDashing)
         mWeaponMan.update ();
 
         mMotion.update(GetComponent<PlayerLife>().m_IsSpawning || !m_PlayerLife.mIsAlive || mWeaponMan.mCurrentWeapon.mIsReloading,mModel);
